@@ -1,0 +1,23 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class CamShipController : MonoBehaviour
+{
+	public virtual void Awake()
+	{
+		// Kept across scene loads together with the ship and game system.
+		UnityEngine.Object.DontDestroyOnLoad( gameObject );
+	}
+
+	/// <summary>
+	/// Moves this object forward at the ship's propulsion speed along the ship's own axes, so it
+	/// travels with the ship.
+	/// </summary>
+	public virtual void Update()
+	{
+		GameObject SpaceShip = GameObject.Find( "spaceship" );
+		int speed = ( (StarFoxController)( (Component)SpaceShip.transform ).GetComponent( typeof ( StarFoxController ) ) ).propulsionSpeed;
+		transform.Translate( ( Vector3.forward * Time.deltaTime ) * ( (float)speed ), SpaceShip.transform );
+	}
+}

@@ -1,0 +1,25 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+/// <summary>
+/// Ends the level when the object named "ColisionDetectObj" enters this trigger, by asking
+/// ScoreSystem on "GameSystem" to run EndLevel.
+/// </summary>
+[Serializable]
+public class loadLevel_02 : MonoBehaviour
+{
+
+	public virtual void OnTriggerEnter( UnityEngine.Collider collider )
+	{
+		GameObject ColisionDetecrObj = GameObject.Find( "ColisionDetectObj" );
+		// Only that object's MeshCollider counts, so any other collider passing through the
+		// trigger is ignored.
+		if( RuntimeServices.EqualityOperator( collider, ColisionDetecrObj.GetComponent( typeof ( MeshCollider ) ) ) )
+		{
+			GameObject GameSystem = GameObject.Find( "GameSystem" );
+			UnityRuntimeServices.Invoke( GameSystem.transform.GetComponent( typeof ( ScoreSystem ) ), "EndLevel", new object[0], typeof ( MonoBehaviour ) );
+		}
+	}
+}

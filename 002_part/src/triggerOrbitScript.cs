@@ -1,0 +1,37 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+/// <summary>
+/// Tells the ship's AsteroidsController which planet orbit it is inside.
+/// </summary>
+[Serializable]
+public class triggerOrbitScript : MonoBehaviour
+{
+
+	public int loadlevel = 0;
+
+	public virtual void Update()
+	{
+	}
+
+	/// <summary>
+	/// Entering sets the orbit flag and stores this trigger's level index as the current planet.
+	/// </summary>
+	public virtual void OnTriggerEnter()
+	{
+		object AsteroidsController = GameObject.Find( "spaceship" ).transform.GetComponent( "AsteroidsController" );
+		RuntimeServices.SetProperty( AsteroidsController, "triggerOrbit", (object)true );
+		RuntimeServices.SetProperty( AsteroidsController, "currentPlanet", (object)loadlevel );
+	}
+
+	/// <summary>
+	/// Leaving clears the flag and resets the planet to 0.
+	/// </summary>
+	public virtual void OnTriggerExit()
+	{
+		object AsteroidsController = GameObject.Find( "spaceship" ).transform.GetComponent( "AsteroidsController" );
+		RuntimeServices.SetProperty( AsteroidsController, "triggerOrbit", (object)false );
+		RuntimeServices.SetProperty( AsteroidsController, "currentPlanet", (object)0 );
+	}
+}
