@@ -115,7 +115,7 @@ public GameSystem()
 		GameObject playerShip = GameObject.Find( "spaceship" );
 		// Speed is zeroed and physics is turned on so the wreck stops moving forward and falls
 		// under physics.
-		RuntimeServices.SetProperty( ( (SpaceShooterController)( (Component)playerShip.transform ).GetComponent( typeof ( SpaceShooterController ) ) ), "propulsionSpeed", (object)0 );
+		RuntimeServices.SetProperty( ( (StarFoxController)( (Component)playerShip.transform ).GetComponent( typeof ( StarFoxController ) ) ), "propulsionSpeed", (object)0 );
 		RuntimeServices.SetProperty( (Rigidbody)playerShip.gameObject.GetComponent( typeof ( Rigidbody ) ), "isKinematic", (object)false );
 		Vector3 playerShipPos = playerShip.transform.position;
 		Quaternion playerShipRot = playerShip.transform.rotation;
@@ -140,8 +140,8 @@ public GameSystem()
 			// Renamed because other scripts find the ship by the name "spaceship", and a clone
 			// would otherwise get a different name.
 			newShip.name = "spaceship";
-			RuntimeServices.SetProperty( ( (SpaceShooterController)( (Component)GameObject.Find( "spaceship" ).transform ).GetComponent( typeof ( SpaceShooterController ) ) ), "enabled", (object)true );
-			RuntimeServices.SetProperty( ( (SpaceShooterController)( (Component)GameObject.Find( "spaceship" ).transform ).GetComponent( typeof ( SpaceShooterController ) ) ), "propulsionSpeed", (object)10 );
+			RuntimeServices.SetProperty( ( (StarFoxController)( (Component)GameObject.Find( "spaceship" ).transform ).GetComponent( typeof ( StarFoxController ) ) ), "enabled", (object)true );
+			RuntimeServices.SetProperty( ( (StarFoxController)( (Component)GameObject.Find( "spaceship" ).transform ).GetComponent( typeof ( StarFoxController ) ) ), "propulsionSpeed", (object)10 );
 			RuntimeServices.SetProperty( (Rigidbody)( (Component)GameObject.Find( "spaceship" ).transform ).GetComponent( typeof ( Rigidbody ) ), "isKinematic", (object)true );
 		}
 		else

@@ -24,9 +24,8 @@ public class RocketScript : UnityEngine.MonoBehaviour
     {
         Transform explosionTms = null;
         explosionTms = (Transform)(UnityEngine.Object.Instantiate(this.explosion1, this.transform.position, this.transform.rotation));
-        // Removes the first active object found by this name.
-        GameObject foguete = UnityEngine.GameObject.Find("Rocket(Clone)");
-        UnityEngine.Object.Destroy(foguete);
+        // Removes this rocket itself.
+        UnityEngine.Object.Destroy(this.gameObject);
     }
 
     public virtual void Main()

@@ -126,6 +126,8 @@ public class ScoreSystem : MonoBehaviour {
 	}
 	
 	public void OnLevelWasLoaded () {
+		// The upgrade window shows on the map (1) only.
+		shopGui = Application.loadedLevel == 1;
 		// Scene 0 gets no fade-in; every other scene runs the StartMap fade sequence.
 		if (Application.loadedLevel != 0) StartCoroutine(StartMap());
 		

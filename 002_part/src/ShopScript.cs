@@ -2,6 +2,9 @@
 public class ShopScript : UnityEngine.MonoBehaviour
 {
 	public UnityEngine.Transform dualLazer = default( UnityEngine.Transform );
+	public UnityEngine.Transform tripleLazer = default( UnityEngine.Transform );
+	public UnityEngine.Transform rockets = default( UnityEngine.Transform );
+	public UnityEngine.Transform beamCanon = default( UnityEngine.Transform );
 	public UnityEngine.GUISkin mySkin = default( UnityEngine.GUISkin );
 	public 	virtual 	void 	Update	()	{
 		UnityEngine.GameObject 	dummyShip 	= 	 UnityEngine.GameObject.Find( "Dummyspaceship" );
@@ -43,14 +46,23 @@ public class ShopScript : UnityEngine.MonoBehaviour
 				ScoreSystem.PlayerWeapon = dualLazer;
 			}
 		
-		if ( UnityEngine.GUI.Button( new UnityEngine.Rect( ( UnityEngine.Screen.width / 5 ) - 55, ( ( ( UnityEngine.Screen.height / 6 ) * 4.5f ) - 90 ), 150, 20 ), "Triple Lazer ($5000)" ) ) {
-		}
+		if ( UnityEngine.GUI.Button( new UnityEngine.Rect( ( UnityEngine.Screen.width / 5 ) - 55, ( ( ( UnityEngine.Screen.height / 6 ) * 4.5f ) - 90 ), 150, 20 ), "Triple Lazer ($5000)" ) )
+			if ( ScoreSystem.PlayerCredits >= 5000 ) {
+				ScoreSystem.PlayerCredits -= 5000;
+				ScoreSystem.PlayerWeapon = tripleLazer;
+			}
 		
-		if ( UnityEngine.GUI.Button( new UnityEngine.Rect( ( UnityEngine.Screen.width / 5 ) - 55, ( ( ( UnityEngine.Screen.height / 6 ) * 4.5f ) - 60 ), 150, 20 ), "Rockets ($8000)" ) ) {
-		}
+		if ( UnityEngine.GUI.Button( new UnityEngine.Rect( ( UnityEngine.Screen.width / 5 ) - 55, ( ( ( UnityEngine.Screen.height / 6 ) * 4.5f ) - 60 ), 150, 20 ), "Rockets ($8000)" ) )
+			if ( ScoreSystem.PlayerCredits >= 8000 ) {
+				ScoreSystem.PlayerCredits -= 8000;
+				ScoreSystem.PlayerWeapon = rockets;
+			}
 		
-		if ( UnityEngine.GUI.Button( new UnityEngine.Rect( ( UnityEngine.Screen.width / 5 ) - 55, ( ( ( UnityEngine.Screen.height / 6 ) * 4.5f ) - 30 ), 150, 20 ), "Beam Canon ($15000)" ) ) {
-		}
+		if ( UnityEngine.GUI.Button( new UnityEngine.Rect( ( UnityEngine.Screen.width / 5 ) - 55, ( ( ( UnityEngine.Screen.height / 6 ) * 4.5f ) - 30 ), 150, 20 ), "Beam Canon ($15000)" ) )
+			if ( ScoreSystem.PlayerCredits >= 15000 ) {
+				ScoreSystem.PlayerCredits -= 15000;
+				ScoreSystem.PlayerWeapon = beamCanon;
+			}
 		
 		if ( UnityEngine.GUI.Button( new UnityEngine.Rect( ( UnityEngine.Screen.width / 5 ) - 55, ( ( UnityEngine.Screen.height / 6 ) * 4.5f ), 150, 20 ), "Extra Life ($3000)" ) )
 			if ( ScoreSystem.PlayerCredits >= 3000 ) {

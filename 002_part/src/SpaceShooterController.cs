@@ -4,7 +4,7 @@ public class SpaceShooterController : UnityEngine.MonoBehaviour
 	public 	UnityEngine.Transform 	spaceship	= 	default( UnityEngine.Transform );
 	private 	int 	moveSpeed;
 	private 	float 	camSpeed;
-	private 	int 	propultionSpeed;
+	public 	int 	propultionSpeed;
 	/// <summary>
 	/// Every level load starts with full energy and HP, taken from totals kept in static
 	/// ScoreSystem fields.

@@ -15,7 +15,7 @@ public class ai_02 : UnityEngine.MonoBehaviour
 	public 	virtual 	System.Collections.IEnumerator 	EnemyFire	()	{
 		yield return new UnityEngine.WaitForSeconds( 1 );
 		var 	go2	=	 UnityEngine.GameObject.Find( "spaceship" );
-		var 	speed2	=	 UnityScript.Lang.UnityRuntimeServices.GetProperty( go2.transform.GetComponent( typeof( SpaceShooterController ) ), "speed" );
+		var 	speed2	=	 UnityScript.Lang.UnityRuntimeServices.GetProperty( go2.transform.GetComponent( typeof( StarFoxController ) ), "speed" );
 		var 	p	=	ship.transform.position;
 		p[2] -= 4;
 		var 	rocketClone	=	 UnityEngine.Object.Instantiate( rocket2, p, ship.transform.rotation );
@@ -28,14 +28,14 @@ public class ai_02 : UnityEngine.MonoBehaviour
 		// Movement and firing wait until the child EnemyTrigger reports aiTrigger true.
 		if ( System.Object.Equals( triggered, true ) ) {
 			var 	go2	=	 UnityEngine.GameObject.Find( "spaceship" );
-			var 	propulionSpeed2	=	 UnityScript.Lang.UnityRuntimeServices.GetProperty( go2.transform.GetComponent( typeof( SpaceShooterController ) ), "propulsionSpeed" );
+			var 	propulionSpeed2	=	 UnityScript.Lang.UnityRuntimeServices.GetProperty( go2.transform.GetComponent( typeof( StarFoxController ) ), "propulsionSpeed" );
 			// Moves along local z at -0.3 times the player controller's propulsionSpeed per
 			// second.
 			object 	forwardStep	=	Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator( "op_Multiply", ( -0.3f * UnityEngine.Time.deltaTime ), propulionSpeed2 );
 			ship.transform.Translate( 0, 0, Boo.Lang.Runtime.RuntimeServices.UnboxSingle( forwardStep ) );
 			var 	go3	=	 UnityEngine.GameObject.Find( "spaceship" );
-			var 	speed2	=	 UnityScript.Lang.UnityRuntimeServices.GetProperty( go3.transform.GetComponent( typeof( SpaceShooterController ) ), "speed" );
-			var 	shipPosition2	=	 UnityScript.Lang.UnityRuntimeServices.GetProperty( go3.transform.GetComponent( typeof( SpaceShooterController ) ), "shipPosition" );
+			var 	speed2	=	 UnityScript.Lang.UnityRuntimeServices.GetProperty( go3.transform.GetComponent( typeof( StarFoxController ) ), "speed" );
+			var 	shipPosition2	=	 UnityScript.Lang.UnityRuntimeServices.GetProperty( go3.transform.GetComponent( typeof( StarFoxController ) ), "shipPositionX" );
 			shipPosition2 = Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator( "op_Multiply", shipPosition2, -1 );
 			// Sideways tracking at 0.7 times the player's speed runs only while shipPosition stays
 			// strictly inside -31..31; once a bound is reached it stops for good.

@@ -56,8 +56,6 @@ public class ai_03 : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator 	EnemyFire	()	{
 		yield return new UnityEngine.WaitForSeconds( weaponDelay );
-		var 	go2	=	 UnityEngine.GameObject.Find( "spaceship" );
-		var 	speed2	=	 UnityScript.Lang.UnityRuntimeServices.GetProperty( go2.transform.GetComponent( typeof( SpaceShooterController ) ), "speed" );
 		var 	p	=	ship.transform.position;
 		p[2] -= 4;
 		var 	rocketClone	=	 UnityEngine.Object.Instantiate( rocket2, p, ship.transform.rotation );

@@ -56,8 +56,6 @@ public class ai_05 : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator 	EnemyFire	()	{
 		yield return new UnityEngine.WaitForSeconds( weaponDelay );
-		var 	go2	=	 UnityEngine.GameObject.Find( "spaceship" );
-		var 	speed2	=	 UnityScript.Lang.UnityRuntimeServices.GetProperty( go2.transform.GetComponent( typeof( SpaceShooterController ) ), "speed" );
 		var 	pos	=	ship.transform.position;
 		pos[2] -= 6;
 		var 	lazerClone	=	 UnityEngine.Object.Instantiate( rocket2, pos, ship.transform.rotation );

@@ -12,11 +12,13 @@ public class ai_08 : UnityEngine.MonoBehaviour
 	private 	bool 	aiTrigger	= 	default( bool );
 	private 	int 	moveDirection	= 	default( int );
 	private 	int 	counter	= 	default( int );
-	private 	int 	xMove	= 	default( int );
+	private 	float 	xMove	= 	default( float );
 	private 	bool 	dodging	= 	default( bool );
 	public 	virtual 	void 	Start	()	{ }
 		
 	public 	virtual 	void 	Update	()	{
+		var 	trigger	=	transform.Find( "EnemyTrigger" );
+		aiTrigger = Boo.Lang.Runtime.RuntimeServices.UnboxBoolean( UnityScript.Lang.UnityRuntimeServices.GetProperty( trigger.transform.GetComponent( typeof( EnemyTriggerScript ) ), "aiTrigger" ) );
 		if ( aiTrigger )
 			{
 				MoveShip();
@@ -30,7 +32,8 @@ public class ai_08 : UnityEngine.MonoBehaviour
 		
 	}
 	/// <summary>
-	/// xMove is an int added whole each frame, while forward movement scales with deltaTime.
+	/// xMove is the sideways step that Dodge last set, added each frame; forward movement scales
+	/// with deltaTime.
 	/// </summary>
 	public 	virtual 	void 	MoveShip	()	{
 		UnityEngine.MonoBehaviour.print( ( "X = " + xMove ) );
@@ -54,9 +57,8 @@ public class ai_08 : UnityEngine.MonoBehaviour
 				Dodge();
 			} else {
 				UnityEngine.MonoBehaviour.print( "dodging right" );
-				// The cast truncates toward zero, e.g. 0.016 s times dodgeSpeed 5 gives 0.08,
-				// stored as 0.
-				xMove = (int)(UnityEngine.Time.deltaTime * dodgeSpeed);
+				// A frame's step, e.g. 0.016 s times dodgeSpeed 5 gives 0.08.
+				xMove = UnityEngine.Time.deltaTime * dodgeSpeed;
 				dodging = true;
 			}
 			
@@ -68,7 +70,7 @@ public class ai_08 : UnityEngine.MonoBehaviour
 				Dodge();
 			} else {
 				UnityEngine.MonoBehaviour.print( "dodging left" );
-				xMove = (int)(UnityEngine.Time.deltaTime * dodgeSpeed * -1);
+				xMove = UnityEngine.Time.deltaTime * dodgeSpeed * -1;
 				dodging = true;
 			}
 			
@@ -85,11 +87,11 @@ public class ai_08 : UnityEngine.MonoBehaviour
 			if ( System.Object.Equals( hit.collider.gameObject.tag, "PlayerShip" ) ) {
 				UnityEngine.MonoBehaviour.print( "target locked" );
 				return true;
-			} else if ( System.Object.Equals( hit.collider.gameObject.layer, "Enemys" ) ) {
+			} else if ( hit.collider.gameObject.layer == UnityEngine.LayerMask.NameToLayer( "Enemys" ) ) {
 				UnityEngine.MonoBehaviour.print( "friendly in the way" );
-				// Integer Random.Range excludes its maximum, so this gives 0; the x comparisons
+				// Integer Random.Range excludes its maximum, so this gives 0 or 1; the x comparisons
 				// below override it whenever the two x values differ.
-				moveDirection = UnityEngine.Random.Range( 0, 1 );
+				moveDirection = UnityEngine.Random.Range( 0, 2 );
 				if ( UnityEngine.GameObject.Find( "spaceship" ).transform.position.x > ship.transform.position.x )
 					moveDirection = 1;
 				

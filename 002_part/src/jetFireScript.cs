@@ -13,6 +13,8 @@ public class jetFireScript : UnityEngine.MonoBehaviour
 
     public virtual void FixedUpdate()
     {
+        // The airplane's speed, which "up" and "down" change.
+        velocidade = AirplaneController.velocidade;
         GameObject bf = GameObject.Find("InnerCore");
         GameObject bf2 = GameObject.Find("OuterCore");
         GameObject bf3 = GameObject.Find("smoke");
