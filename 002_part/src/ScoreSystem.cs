@@ -554,8 +554,9 @@ public class ScoreSystem : MonoBehaviour {
 					Application.LoadLevel("MainMenu");
 				}
 				if (GUI.Button(new Rect(5,113,230,39), "Quit")) Application.Quit();
-				// Escape inside the pause window resumes, like the Resume button.
-				if (Input.GetKeyDown(KeyCode.Escape)) gameUnpause = true;
+				// Escape inside the pause window resumes, like the Resume button, once the pause holds
+				// (the frame runs at time scale 0), so the press that paused does not resume at once.
+				if (Input.GetKeyDown(KeyCode.Escape) && Time.deltaTime == 0.0f) gameUnpause = true;
 	}
 	
 	public IEnumerator PauseDelay () {
