@@ -14,7 +14,7 @@ public abstract class World
     protected World()
     {
         Engine.Reset();
-        foreach (var t in new[] { typeof(ScoreSystem), typeof(AirplaneController), typeof(jetFireScript) })
+        foreach (var t in new[] { typeof(ScoreSystem), typeof(AirplaneController), typeof(jetFireScript), typeof(GameSystem), typeof(GameSystemV2) })
         {
             foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                 f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
@@ -57,4 +57,70 @@ public abstract class World
     protected static IEnumerable<GameObject> Named(string name) => Engine.Live().Where(o => o.name == name);
     protected static string[] Texts => Engine.Drawn.Select(d => d.text).ToArray();
     protected static void Near(float expected, float actual, float within = 0.01f) => Assert.InRange(actual, expected - within, expected + within);
+}
+
+/// <summary>The ScoreSystem game as the start joins it: a kept "GameSystem", a map (1) and level scenes (2 to 5).</summary>
+public abstract class Game : World
+{
+    protected static GUIText Text(string name) => GameObject.Find(name).GetComponent<GUIText>();
+    protected static Animation Played(string name) => GameObject.Find(name).GetComponent<Animation>();
+
+    static void CameraAndFader()
+    {
+        var camera = Go("Main Camera", 0, 10, -30);
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        camera.AddComponent<Animation>();
+        camera.AddComponent<BlurEffect>().enabled = false;
+        Go("BLACK").AddComponent<Animation>();
+    }
+
+    protected static GameObject Player()
+    {
+        var player = Go("playerObject");
+        var ship = Go("spaceship", parent: player.transform);
+        ship.AddComponent<SpaceShooterController>().spaceship = ship.transform;
+        ship.AddComponent<Rigidbody>().isKinematic = true;
+        Body<MeshCollider>(Go("ColisionDetectObj", parent: ship.transform), 1).gameObject.AddComponent<ShipHit>();
+        return player;
+    }
+
+    static void Level()
+    {
+        CameraAndFader();
+        foreach (var name in new[] { "text_start_level", "text_end_level", "text_level_complete", "text_enemys_destroyed",
+                                     "text_level_score", "text_bonus_credits", "text_game_over", "text_highscore" })
+            Go(name).AddComponent<GUIText>().enabled = false;
+        Player();
+    }
+
+    static void Map()
+    {
+        CameraAndFader();
+        for (int i = 1; i <= 7; i++) Go("Sphere" + i, -60 + 20 * i, 0, 40);
+        for (int i = 1; i <= 3; i++) Go("Planet Mark " + i);
+        var orbit = Go("orbit", 0, 0, 30);
+        orbit.AddComponent<triggerOrbitScript>().loadlevel = 3;
+        Body<Collider>(orbit, 5, true);
+        Body<Collider>(Go("spaceship"), 1).gameObject.AddComponent<AsteroidsController>();
+    }
+
+    protected static ScoreSystem Start(int level)
+    {
+        Engine.Scene(0, "MainMenu", () => { });
+        Engine.Scene(1, "Map", Map);
+        for (int i = 2; i <= 5; i++) Engine.Scene(i, "Level" + i, Level);
+        var system = new GameObject("GameSystem") { active = false };
+        var score = system.AddComponent<ScoreSystem>();
+        score.mySkin = new GUISkin { customStyles = new GUIStyle[7] };
+        foreach (var f in typeof(ScoreSystem).GetFields().Where(f => f.FieldType == typeof(Texture2D)))
+            f.SetValue(score, new Texture2D { name = f.Name });
+        foreach (var f in new[] { "FirstWeapon", "dualLaser", "tripleLaser", "quadLaser", "shipExplosion" })
+            typeof(ScoreSystem).GetField(f).SetValue(score, Prefab(f).transform);
+        score.spaceship = Engine.Prefab(Player()).transform;
+        score.gameSystemObj = system.transform;
+        system.active = true;
+        Engine.Load(level);
+        return score;
+    }
 }
