@@ -70,13 +70,14 @@ namespace UnityEngine
                 return;
             }
             foreach (var go in objects.ToList())
-                if (!go.asset && !go.destroyed && !Kept(go)) Remove(go);
+                if (!go.destroyed && !Kept(go)) Remove(go);
             Application.loadedLevel = level;
             scene.build();
             foreach (var s in Scripts()) Send(s, "OnLevelWasLoaded", level);
         }
 
-        static bool Kept(GameObject go) => go.keep || (go.transform.parent != null && Kept(go.transform.parent.gameObject));
+        /// <summary>Kept by DontDestroyOnLoad, or a prefab, itself or through a parent.</summary>
+        static bool Kept(GameObject go) => go.keep || go.asset || (go.transform.parent != null && Kept(go.transform.parent.gameObject));
 
         static void Remove(GameObject go)
         {

@@ -11,15 +11,16 @@ using Xunit;
 
 public abstract class World
 {
+    /// <summary>The game's statics as they start, restored before each test.</summary>
+    static readonly Dictionary<FieldInfo, object> statics =
+        new[] { typeof(ScoreSystem), typeof(AirplaneController), typeof(jetFireScript), typeof(GameSystem), typeof(GameSystemV2) }
+            .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+            .ToDictionary(f => f, f => f.GetValue(null));
+
     protected World()
     {
         Engine.Reset();
-        foreach (var t in new[] { typeof(ScoreSystem), typeof(AirplaneController), typeof(jetFireScript), typeof(GameSystem), typeof(GameSystemV2) })
-        {
-            foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-            t.TypeInitializer?.Invoke(null, null);
-        }
+        foreach (var (field, value) in statics) field.SetValue(null, value);
     }
 
     protected static GameObject Go(string name, float x = 0, float y = 0, float z = 0, Transform parent = null)
