@@ -1,7 +1,7 @@
 // The start: does the engine's part for the shooter game (ScoreSystem) in the engine stand-in. It
 // builds the game's objects as plain objects with blank placeholder art (no scene files), starts in
 // the level (scene 2) and reads standard input a line at a time:
-//   NAME... N     hold those keys and buttons (NAME=VALUE sets an axis) for N frames of 0.02 s
+//   NAME... N     hold those keys and buttons (NAME=VALUE sets an axis) for N frames of 0.02 s, then let go
 //   click X Y     click at a point in GUI coordinates, one frame
 //   type TEXT     type text into the focused field, one frame
 // After each line it prints what the last frame drew, the enabled GUITexts, the scene and the ship.
@@ -147,6 +147,7 @@ static class Program
             Engine.Hold(names.Where(n => !n.Contains('=')).ToArray());
             for (int i = 0; i < frames && !Engine.Quit; i++) Engine.Step(0.02f);
             foreach (var axis in names.Where(n => n.Contains('='))) Engine.Axis(axis.Split('=')[0], 0);
+            Engine.Hold();
             Console.WriteLine($"> {line}");
             Print();
         }

@@ -47,8 +47,15 @@ namespace UnityEngine
             return go;
         }
 
-        /// <summary>The names held from the next frame on (keys and buttons share them).</summary>
-        public static void Hold(params string[] names) => Input.held = new HashSet<string>(names);
+        /// <summary>
+        /// The names held from the next frame on (keys and buttons share them); a name let go here
+        /// and held again later counts as newly held.
+        /// </summary>
+        public static void Hold(params string[] names)
+        {
+            Input.held = new HashSet<string>(names);
+            Input.before.IntersectWith(names);
+        }
         public static void Axis(string name, float value) => Input.axes[name] = value;
         /// <summary>A click at a point in GUI coordinates, for the next frame.</summary>
         public static void Click(float x, float y) => Input.click = new Vector2(x, y);

@@ -139,7 +139,6 @@ namespace UnityEngine
         public Rigidbody rigidbody => go.rigidbody;
         public AudioSource audio => go.audio;
         public Renderer renderer => go.renderer;
-        public Animation animation => go.animation;
 
         public Component GetComponent(Type type) => go.GetComponent(type);
         public Component GetComponent(string type) => go.GetComponent(type);
