@@ -65,7 +65,7 @@ namespace UnityEngine
         /// <summary>The active objects that are not destroyed.</summary>
         public static IEnumerable<GameObject> Live() => objects.Where(o => !o.destroyed && o.active).ToList();
 
-        static IEnumerable<T> Parts<T>() where T : Component => Live().SelectMany(o => o.parts.OfType<T>()).Where(c => !c.destroyed).ToList();
+        internal static IEnumerable<T> Parts<T>() where T : Component => Live().SelectMany(o => o.parts.OfType<T>()).Where(c => !c.destroyed).ToList();
         static IEnumerable<MonoBehaviour> Scripts() => Parts<MonoBehaviour>().Where(s => s.enabled);
 
         /// <summary>Removes every object that is not kept, builds the scene and tells every script.</summary>
@@ -316,7 +316,7 @@ namespace UnityEngine
             hitInfo = default;
             var d = direction.normalized;
             float nearest = distance;
-            foreach (var c in Engine.Live().SelectMany(o => o.parts.OfType<Collider>()).Where(c => !c.destroyed))
+            foreach (var c in Engine.Parts<Collider>())
             {
                 var toCentre = c.transform.position - origin;
                 float along = Vector3.Dot(toCentre, d), r2 = c.radius * c.radius;
