@@ -103,10 +103,10 @@ namespace UnityEngine
             frame++;
             Time.deltaTime = dt * Time.timeScale;
             time += Time.deltaTime;
+            foreach (var s in Scripts().Where(s => !s.started)) { s.started = true; Send(s, "Start", null); }
             foreach (var s in Scripts()) Send(s, "FixedUpdate", null);
             foreach (var body in Parts<Rigidbody>()) if (!body.isKinematic) body.Move(Time.deltaTime);
             Touch();
-            foreach (var s in Scripts().Where(s => !s.started)) { s.started = true; Send(s, "Start", null); }
             foreach (var s in Scripts()) Send(s, "Update", null);
             foreach (var c in routines.ToList())
                 if (!c.owner) routines.Remove(c);

@@ -179,11 +179,9 @@ public class FlightTests : World
         var flying = Rocket(0);
         Run(1);
         Near(0.906f, flying.transform.forward.x);
-        var v = flying.rigidbody.velocity;
-        Run(1);
         var push = Quaternion.Euler(0, 65, 0) * new Vector3(-2, 0, 1);
-        Near(push.x, flying.rigidbody.velocity.x - v.x, 0.001f);
-        Near(push.z, flying.rigidbody.velocity.z - v.z, 0.001f);
+        Near(push.x, flying.rigidbody.velocity.x, 0.001f);
+        Near(push.z, flying.rigidbody.velocity.z, 0.001f);
 
         var hitting = Rocket(100);
         Body<Collider>(Go("rock", 100));

@@ -48,6 +48,10 @@ public class ScoreSystemTests : Game
         Assert.Contains("bar_red_logo", Texts);
         Assert.DoesNotContain("bar_blue_logo", Texts);
         Assert.Contains("hp_red", Texts);
+        ScoreSystem.shipEnergyTotal = 110;
+        ScoreSystem.shipEnergy = 52;
+        Run(1);
+        Assert.Contains("bar_red_logo", Texts);
 
         Application.LoadLevel(1);
         Run(1);

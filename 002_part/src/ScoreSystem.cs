@@ -211,7 +211,7 @@ public class ScoreSystem : MonoBehaviour {
 				GUI.Box(new Rect(0, energyBarPos, barSize.x, 29), bar_bg_bottom, GUIStyle.none);
 			
 			//blue bar
-			if (shipEnergy >= shipEnergyTotal/100 * 50) {
+			if (shipEnergy >= shipEnergyTotal/100.0f * 50) {
 				// The outer group is only shipEnergy pixels tall and starts lower as energy drops,
 				// so it clips the bar from the top. With a total of 100 and energy of 60, it
 				// starts at y = 45 and is 60 tall.
@@ -240,7 +240,7 @@ public class ScoreSystem : MonoBehaviour {
 			}
 			
 			//red bar
-			if (shipEnergy < shipEnergyTotal/100 * 50) {
+			if (shipEnergy < shipEnergyTotal/100.0f * 50) {
 				GUI.BeginGroup(new Rect(0, 5 + shipEnergyTotal - shipEnergy, barSize.x, shipEnergy));
 					GUI.BeginGroup(new Rect(0, shipEnergy - shipEnergyTotal, barSize.x, barSize.y));
 						GUI.Box(new Rect(0, 0, barSize.x, 10), bar_red_start1, GUIStyle.none);
