@@ -54,6 +54,7 @@ namespace UnityEngine
         public static void Hold(params string[] names)
         {
             Input.held = new HashSet<string>(names);
+            Input.up = new HashSet<string>(Input.before.Except(names));
             Input.before.IntersectWith(names);
         }
         public static void Axis(string name, float value) => Input.axes[name] = value;
@@ -119,6 +120,7 @@ namespace UnityEngine
                 else { o.destroyed = true; ((Component)o).go.parts.Remove((Component)o); }
             doomed.Clear();
             Input.before = new HashSet<string>(Input.held);
+            Input.up.Clear();
             Input.click = null;
             Input.typed = "";
             if (pendingLevel is int level) { pendingLevel = null; Load(level); }
@@ -151,10 +153,10 @@ namespace UnityEngine
             c.resumeAt = time + (c.routine.Current is WaitForSeconds w ? w.seconds : 0);
         }
 
-        /// <summary>Starts each pair of colliders' contact: trigger messages where either is a trigger.</summary>
+        /// <summary>Starts each pair of enabled colliders' contact: trigger messages where either is a trigger.</summary>
         static void Touch()
         {
-            var colliders = Parts<Collider>().ToList();
+            var colliders = Parts<Collider>().Where(c => c.enabled).ToList();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
@@ -171,7 +173,7 @@ namespace UnityEngine
                     }
                 }
             foreach (var (a, b) in contacts)
-                if (!now.Contains((a, b)) && a && b && a.go.active && b.go.active && (a.isTrigger || b.isTrigger))
+                if (!now.Contains((a, b)) && a && b && a.go.active && b.go.active && a.enabled && b.enabled && (a.isTrigger || b.isTrigger))
                 {
                     SendAll(a.go, "OnTriggerExit", b);
                     SendAll(b.go, "OnTriggerExit", a);
@@ -231,6 +233,7 @@ namespace UnityEngine
             Time.deltaTime = 0;
             Input.held.Clear();
             Input.before.Clear();
+            Input.up.Clear();
             Input.axes.Clear();
             Input.click = null;
             Input.typed = "";
@@ -251,7 +254,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        internal static HashSet<string> held = new HashSet<string>(), before = new HashSet<string>();
+        internal static HashSet<string> held = new HashSet<string>(), before = new HashSet<string>(), up = new HashSet<string>();
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         internal static Vector2? click;
         internal static string typed = "";
@@ -264,6 +267,8 @@ namespace UnityEngine
         /// <summary>True in the first frame that the name is held.</summary>
         public static bool GetKeyDown(string name) => held.Contains(name) && !before.Contains(name);
         public static bool GetKeyDown(KeyCode key) => GetKeyDown(Name(key));
+        /// <summary>True in the first frame after the key was let go.</summary>
+        public static bool GetKeyUp(KeyCode key) => up.Contains(Name(key));
         public static bool GetButton(string name) => GetKey(name);
         public static bool GetButtonDown(string name) => GetKeyDown(name);
         public static float GetAxis(string name) => axes.TryGetValue(name, out var v) ? v : 0;
@@ -316,7 +321,7 @@ namespace UnityEngine
             hitInfo = default;
             var d = direction.normalized;
             float nearest = distance;
-            foreach (var c in Engine.Parts<Collider>())
+            foreach (var c in Engine.Parts<Collider>().Where(c => c.enabled))
             {
                 var toCentre = c.transform.position - origin;
                 float along = Vector3.Dot(toCentre, d), r2 = c.radius * c.radius;

@@ -139,6 +139,7 @@ namespace UnityEngine
         public Rigidbody rigidbody => go.rigidbody;
         public AudioSource audio => go.audio;
         public Renderer renderer => go.renderer;
+        public Collider collider => go.GetComponent<Collider>();
 
         public Component GetComponent(Type type) => go.GetComponent(type);
         public Component GetComponent(string type) => go.GetComponent(type);
@@ -247,7 +248,7 @@ namespace UnityEngine
         public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
     }
 
-    public enum ForceMode { Force, Acceleration }
+    public enum ForceMode { Acceleration }
 
     /// <summary>Mass 1, no gravity, no drag; the physics step moves and turns it by its velocities.</summary>
     public class Rigidbody : Component
@@ -259,7 +260,6 @@ namespace UnityEngine
 
         public void AddRelativeForce(float x, float y, float z) =>
             velocity += transform.rotation * new Vector3(x, y, z) * Time.deltaTime;
-        public void AddRelativeTorque(float x, float y, float z) => AddRelativeTorque(x, y, z, ForceMode.Force);
         public void AddRelativeTorque(float x, float y, float z, ForceMode mode) =>
             angularVelocity += transform.rotation * new Vector3(x, y, z) * Time.deltaTime;
 
@@ -275,7 +275,7 @@ namespace UnityEngine
     public class Collider : Component
     {
         public float radius = 0.5f;
-        public bool isTrigger;
+        public bool isTrigger, enabled = true;
     }
 
     public class MeshCollider : Collider { }

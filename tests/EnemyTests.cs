@@ -156,5 +156,10 @@ public class EnemyTests : World
         var ai = Ai08();
         Run(10);
         Assert.True(ai.transform.position.x > 0.5f);
+
+        ai = Ai08();
+        foreach (var x in new[] { -5, 5 }) Body<Collider>(Go("beside", x, 0, 30), 1);
+        Run(1);
+        Assert.Equal(0, ai.transform.position.x);
     }
 }

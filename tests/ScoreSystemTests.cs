@@ -161,10 +161,11 @@ public class ScoreSystemTests : Game
         ScoreSystem.PlayerScore = 700;
         Engine.Type("Ace");
         Run(1);
-        Run(1, "return");
-        Run(1);
+        Run(2, "return");
+        Run(2);
         Assert.Equal((700, "Ace"), (PlayerPrefs.GetInt("0HScore"), PlayerPrefs.GetString("0HScoreName")));
         Assert.Contains("01 - Ace: 700", Texts);
+        Assert.True(system.gameOver);
         Engine.Click(400, 700);
         Run(1);
         Assert.Equal(0, Application.loadedLevel);

@@ -80,9 +80,8 @@ public AirplaneController()
 		key_pressed = Input.GetKey( "w" );
 		if( key_pressed == flg )
 		{
-			// Held W and S add torque with the default force mode, but the release steps use
-			// Acceleration. Press and release therefore do not cancel exactly.
-			rigidbody.AddRelativeTorque( 0.1f * gravidade, (float)0, (float)0 );
+			// Held and release steps both use Acceleration, so they cancel exactly.
+			rigidbody.AddRelativeTorque( 0.1f * gravidade, (float)0, (float)0, ForceMode.Acceleration );
 			forca_Zd = checked( forca_Zd + 1 );
 		}
 		else
@@ -96,7 +95,7 @@ public AirplaneController()
 		key_pressed = Input.GetKey( "s" );
 		if( key_pressed == flg )
 		{
-			rigidbody.AddRelativeTorque( ( -0.1f ) * gravidade, (float)0, (float)0 );
+			rigidbody.AddRelativeTorque( ( -0.1f ) * gravidade, (float)0, (float)0, ForceMode.Acceleration );
 			forca_Ze = checked( forca_Ze + 1 );
 		}
 		else
@@ -110,7 +109,7 @@ public AirplaneController()
 		key_pressed = Input.GetKey( "left" );
 		if( key_pressed == flg )
 		{
-			rigidbody.AddRelativeTorque( (float)0, ( -0.1f ) * gravidade, (float)0 );
+			rigidbody.AddRelativeTorque( (float)0, ( -0.1f ) * gravidade, (float)0, ForceMode.Acceleration );
 			forca_Ye = checked( forca_Ye + 1 );
 		}
 		else
@@ -124,7 +123,7 @@ public AirplaneController()
 		key_pressed = Input.GetKey( "right" );
 		if( key_pressed == flg )
 		{
-			rigidbody.AddRelativeTorque( (float)0, 0.1f * gravidade, (float)0 );
+			rigidbody.AddRelativeTorque( (float)0, 0.1f * gravidade, (float)0, ForceMode.Acceleration );
 			forca_Yd = checked( forca_Yd + 1 );
 		}
 		else

@@ -17,6 +17,11 @@ public class CamShipController : MonoBehaviour
 	public virtual void Update()
 	{
 		GameObject SpaceShip = GameObject.Find( "spaceship" );
+		// While a destroyed ship waits to respawn there is none, and the dolly holds still.
+		if( SpaceShip == null )
+		{
+			return;
+		}
 		int speed = ( (StarFoxController)( (Component)SpaceShip.transform ).GetComponent( typeof ( StarFoxController ) ) ).propulsionSpeed;
 		transform.Translate( ( Vector3.forward * Time.deltaTime ) * ( (float)speed ), SpaceShip.transform );
 	}

@@ -286,7 +286,7 @@ public class ScoreSystem : MonoBehaviour {
 		
 		// shopGui is static, so other code can open the shop by setting it.
 		if (shopGui == true) {
-			windowRect = GUI.Window (0, windowRect, ShopGUI, "UPGRADES");
+			windowRect = GUI.Window (1, windowRect, ShopGUI, "UPGRADES");
 		}
 			
 		if (Application.loadedLevel == 1) {
@@ -405,11 +405,12 @@ public class ScoreSystem : MonoBehaviour {
 	}
 		
 	/// <summary>
-	/// Each call removes one HP. Only at zero or below does the ship explode and a life get spent.
+	/// Each call removes one HP. Only the hit that brings it to zero explodes the ship and spends a
+	/// life; a hit during the explosion's wait takes no second life.
 	/// </summary>
 	public IEnumerator KillPlayer () {
 			PlayerHP--;
-			if(PlayerHP <= 0) {
+			if(PlayerHP == 0) {
 				//Disables PlayerControls
 				var playerShip = GameObject.Find("spaceship");
 				var playerObject = GameObject.Find("playerObject");
@@ -587,13 +588,13 @@ public class ScoreSystem : MonoBehaviour {
 			GUI.Box(new Rect(0,0,243,98), new GUIContent());
 			GUI.SetNextControlName("nameField");
 			playerName = GUI.TextField(new Rect(5, 5, 230, 39), playerName, 25);
-			// The OK button and the Return key below both submit. AddScore clears typeName, so the
-			// table replaces the entry box on the next GUI pass.
+			// The OK button and the Return key's release below both submit. AddScore clears typeName,
+			// so the table replaces the entry box on the next GUI pass, with Return no longer held.
 			if (GUI.Button(new Rect(5, 49, 230, 39),"OK")) AddScore(playerName, PlayerScore);
 			// Focus is forced to the field every frame, so typing always goes into the name.
 			GUI.FocusControl("nameField");
 		GUI.EndGroup();
-		if (Input.GetKey(KeyCode.Return)) AddScore(playerName, PlayerScore);
+		if (Input.GetKeyUp(KeyCode.Return)) AddScore(playerName, PlayerScore);
 	} 
 
 	/// <summary>

@@ -45,7 +45,8 @@ public class ai_08 : UnityEngine.MonoBehaviour
 	}
 	/// <summary>
 	/// moveDirection 1 tries right and 0 tries left; a ray within rayLenght that hits something
-	/// flips the direction and tries again.
+	/// flips the direction and tries the other side once (counter marks that retry), so with both
+	/// sides blocked the sideways step stays as it was.
 	/// </summary>
 	public 	virtual 	void 	Dodge	()	{
 		UnityEngine.MonoBehaviour.print( "dodging" );
@@ -54,7 +55,7 @@ public class ai_08 : UnityEngine.MonoBehaviour
 			if ( UnityEngine.Physics.Raycast( ship.transform.position, ship.transform.right, out hit, rayLenght ) ) {
 				UnityEngine.MonoBehaviour.print( ( "raycast right: " + hit.collider.gameObject.name ) );
 				moveDirection = 0;
-				Dodge();
+				if ( counter == 0 ) { counter = 1; Dodge(); counter = 0; }
 			} else {
 				UnityEngine.MonoBehaviour.print( "dodging right" );
 				// A frame's step, e.g. 0.016 s times dodgeSpeed 5 gives 0.08.
@@ -67,7 +68,7 @@ public class ai_08 : UnityEngine.MonoBehaviour
 			if ( UnityEngine.Physics.Raycast( ship.transform.position, ship.transform.right * -1, out hit, rayLenght ) ) {
 				UnityEngine.MonoBehaviour.print( ( "raycast left: " + hit.collider.gameObject.name ) );
 				moveDirection = 1;
-				Dodge();
+				if ( counter == 0 ) { counter = 1; Dodge(); counter = 0; }
 			} else {
 				UnityEngine.MonoBehaviour.print( "dodging left" );
 				xMove = UnityEngine.Time.deltaTime * dodgeSpeed * -1;

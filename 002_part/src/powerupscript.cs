@@ -64,9 +64,10 @@ public class powerupscript : MonoBehaviour
 				ScoreSystem.PlayerScore = checked( ScoreSystem.PlayerScore + points_count );
 			}
 			print( "PowerUP!" );
-			// The pickup is hidden at once but destroyed only after the clip length, so the sound
-			// is not cut off when the object goes.
+			// The pickup is hidden and its trigger turned off at once, so it cannot be taken again, but
+			// it is destroyed only after the clip length, so the sound is not cut off when it goes.
 			powerUp_obj.transform.renderer.enabled = false;
+			collider.enabled = false;
 			yield return new WaitForSeconds( powerUp_obj.transform.audio.clip.length );
 			UnityEngine.Object.Destroy( powerUp_obj );
 		}
