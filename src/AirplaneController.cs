@@ -52,28 +52,28 @@ public AirplaneController()
 		// one opposite step per frame unwinds the count.
 		if( key_pressed == flg )
 		{
-			rigidbody.AddRelativeTorque( (float)0, (float)0, ( -0.5f ) * gravidade, ForceMode.Acceleration );
+			rigidbody.AddRelativeTorque( 0, 0, ( -0.5f ) * gravidade, ForceMode.Acceleration );
 			forca_Xd = checked( forca_Xd + 1 );
 		}
 		else
 		{
 			if( forca_Xd != 0 )
 			{
-				rigidbody.AddRelativeTorque( (float)0, (float)0, 0.5f * gravidade, ForceMode.Acceleration );
+				rigidbody.AddRelativeTorque( 0, 0, 0.5f * gravidade, ForceMode.Acceleration );
 				forca_Xd = checked( forca_Xd - 1 );
 			}
 		}
 		key_pressed = Input.GetKey( "a" );
 		if( key_pressed == flg )
 		{
-			rigidbody.AddRelativeTorque( (float)0, (float)0, 0.5f * gravidade, ForceMode.Acceleration );
+			rigidbody.AddRelativeTorque( 0, 0, 0.5f * gravidade, ForceMode.Acceleration );
 			forca_Xe = checked( forca_Xe + 1 );
 		}
 		else
 		{
 			if( forca_Xe != 0 )
 			{
-				rigidbody.AddRelativeTorque( (float)0, (float)0, ( -0.5f ) * gravidade, ForceMode.Acceleration );
+				rigidbody.AddRelativeTorque( 0, 0, ( -0.5f ) * gravidade, ForceMode.Acceleration );
 				forca_Xe = checked( forca_Xe - 1 );
 			}
 		}
@@ -81,66 +81,66 @@ public AirplaneController()
 		if( key_pressed == flg )
 		{
 			// Held and release steps both use Acceleration, so they cancel exactly.
-			rigidbody.AddRelativeTorque( 0.1f * gravidade, (float)0, (float)0, ForceMode.Acceleration );
+			rigidbody.AddRelativeTorque( 0.1f * gravidade, 0, 0, ForceMode.Acceleration );
 			forca_Zd = checked( forca_Zd + 1 );
 		}
 		else
 		{
 			if( forca_Zd != 0 )
 			{
-				rigidbody.AddRelativeTorque( ( -0.1f ) * gravidade, (float)0, (float)0, ForceMode.Acceleration );
+				rigidbody.AddRelativeTorque( ( -0.1f ) * gravidade, 0, 0, ForceMode.Acceleration );
 				forca_Zd = checked( forca_Zd - 1 );
 			}
 		}
 		key_pressed = Input.GetKey( "s" );
 		if( key_pressed == flg )
 		{
-			rigidbody.AddRelativeTorque( ( -0.1f ) * gravidade, (float)0, (float)0, ForceMode.Acceleration );
+			rigidbody.AddRelativeTorque( ( -0.1f ) * gravidade, 0, 0, ForceMode.Acceleration );
 			forca_Ze = checked( forca_Ze + 1 );
 		}
 		else
 		{
 			if( forca_Ze != 0 )
 			{
-				rigidbody.AddRelativeTorque( 0.1f * gravidade, (float)0, (float)0, ForceMode.Acceleration );
+				rigidbody.AddRelativeTorque( 0.1f * gravidade, 0, 0, ForceMode.Acceleration );
 				forca_Ze = checked( forca_Ze - 1 );
 			}
 		}
 		key_pressed = Input.GetKey( "left" );
 		if( key_pressed == flg )
 		{
-			rigidbody.AddRelativeTorque( (float)0, ( -0.1f ) * gravidade, (float)0, ForceMode.Acceleration );
+			rigidbody.AddRelativeTorque( 0, ( -0.1f ) * gravidade, 0, ForceMode.Acceleration );
 			forca_Ye = checked( forca_Ye + 1 );
 		}
 		else
 		{
 			if( forca_Ye != 0 )
 			{
-				rigidbody.AddRelativeTorque( (float)0, 0.1f * gravidade, (float)0, ForceMode.Acceleration );
+				rigidbody.AddRelativeTorque( 0, 0.1f * gravidade, 0, ForceMode.Acceleration );
 				forca_Ye = checked( forca_Ye - 1 );
 			}
 		}
 		key_pressed = Input.GetKey( "right" );
 		if( key_pressed == flg )
 		{
-			rigidbody.AddRelativeTorque( (float)0, 0.1f * gravidade, (float)0, ForceMode.Acceleration );
+			rigidbody.AddRelativeTorque( 0, 0.1f * gravidade, 0, ForceMode.Acceleration );
 			forca_Yd = checked( forca_Yd + 1 );
 		}
 		else
 		{
 			if( forca_Yd != 0 )
 			{
-				rigidbody.AddRelativeTorque( (float)0, ( -0.1f ) * gravidade, (float)0, ForceMode.Acceleration );
+				rigidbody.AddRelativeTorque( 0, ( -0.1f ) * gravidade, 0, ForceMode.Acceleration );
 				forca_Yd = checked( forca_Yd - 1 );
 			}
 		}
 		// Forward thrust is velocidade times 4. At the top speed of 5 the force is 20.
-		rigidbody.AddRelativeForce( (float)0, (float)0, (float)checked( velocidade * 4 ) );
+		rigidbody.AddRelativeForce( 0, 0, checked( velocidade * 4 ) );
 	}
 
 	public virtual void OnGUI()
 	{
-		UnityEngine.GUI.Box( new Rect( (float)10, (float)10, (float)100, (float)25 ), "velocidade: " + velocidade );
+		UnityEngine.GUI.Box( new Rect( 10, 10, 100, 25 ), "velocidade: " + velocidade );
 	}
 
 	/// <summary>

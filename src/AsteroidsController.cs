@@ -22,8 +22,8 @@ public class AsteroidsController : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		transform.Rotate( (float)0, Input.GetAxis( "Horizontal" ) * turnSpeed * Time.deltaTime, (float)0 );
-		transform.Translate( (float)0, (float)0, Input.GetAxis( "Vertical" ) * moveSpeed * Time.deltaTime );
+		transform.Rotate( 0, Input.GetAxis( "Horizontal" ) * turnSpeed * Time.deltaTime, 0 );
+		transform.Translate( 0, 0, Input.GetAxis( "Vertical" ) * moveSpeed * Time.deltaTime );
 		if( triggerOrbit && currentPlanet == ScoreSystem.nextLevel && Input.GetButtonDown( "Fire" ) )
 		{
 			ScoreSystem scoreSystem = GameObject.Find( "GameSystem" ).GetComponent<ScoreSystem>();

@@ -22,7 +22,7 @@ public class CamShipController : MonoBehaviour
 		{
 			return;
 		}
-		int speed = ( (StarFoxController)( (Component)SpaceShip.transform ).GetComponent( typeof ( StarFoxController ) ) ).propulsionSpeed;
-		transform.Translate( ( Vector3.forward * Time.deltaTime ) * ( (float)speed ), SpaceShip.transform );
+		int speed = ( (StarFoxController)SpaceShip.transform.GetComponent( typeof ( StarFoxController ) ) ).propulsionSpeed;
+		transform.Translate( ( Vector3.forward * Time.deltaTime ) * speed, SpaceShip.transform );
 	}
 }

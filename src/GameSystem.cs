@@ -67,9 +67,9 @@ public GameSystem()
 	public virtual void OnGUI()
 	{
 		GUI.skin = mySkin;
-		GUI.Button( new Rect( (float)10, (float)10, (float)150, (float)20 ), "Score: " + PlayerScore );
-		GUI.Button( new Rect( (float)10, (float)40, (float)150, (float)20 ), "Misseis: " + RocketCount );
-		GUI.Button( new Rect( (float)10, (float)70, (float)150, (float)20 ), "Vidas: " + vidas );
+		GUI.Button( new Rect( 10, 10, 150, 20 ), "Score: " + PlayerScore );
+		GUI.Button( new Rect( 10, 40, 150, 20 ), "Misseis: " + RocketCount );
+		GUI.Button( new Rect( 10, 70, 150, 20 ), "Vidas: " + vidas );
 	}
 
 	public virtual IEnumerator ShowLevel()
@@ -77,10 +77,10 @@ public GameSystem()
 		// The short wait gives the newly loaded scene time to set up text_level before it is
 		// looked up.
 		yield return new WaitForSeconds( 0.5f );
-		RuntimeServices.SetProperty( ( (GUIText)( (Component)GameObject.Find( "text_level" ).transform ).GetComponent( typeof ( GUIText ) ) ), "text", "Level " + levelNumber );
-		RuntimeServices.SetProperty( ( (GUIText)( (Component)GameObject.Find( "text_level" ).transform ).GetComponent( typeof ( GUIText ) ) ), "enabled", (object)true );
-		yield return new WaitForSeconds( (float)2 );
-		RuntimeServices.SetProperty( ( (GUIText)( (Component)GameObject.Find( "text_level" ).transform ).GetComponent( typeof ( GUIText ) ) ), "enabled", (object)false );
+		RuntimeServices.SetProperty( GameObject.Find( "text_level" ).transform.GetComponent( typeof ( GUIText ) ), "text", "Level " + levelNumber );
+		RuntimeServices.SetProperty( GameObject.Find( "text_level" ).transform.GetComponent( typeof ( GUIText ) ), "enabled", true );
+		yield return new WaitForSeconds( 2 );
+		RuntimeServices.SetProperty( GameObject.Find( "text_level" ).transform.GetComponent( typeof ( GUIText ) ), "enabled", false );
 	}
 
 	/// <summary>
@@ -88,12 +88,12 @@ public GameSystem()
 	/// </summary>
 	public virtual IEnumerator EndLevel()
 	{
-		RuntimeServices.SetProperty( ( (GUIText)( (Component)GameObject.Find( "text_level" ).transform ).GetComponent( typeof ( GUIText ) ) ), "text", "Level " + levelNumber );
-		RuntimeServices.SetProperty( ( (GUIText)( (Component)GameObject.Find( "text_level" ).transform ).GetComponent( typeof ( GUIText ) ) ), "enabled", (object)true );
-		RuntimeServices.SetProperty( ( (GUIText)( (Component)GameObject.Find( "text_level_complete" ).transform ).GetComponent( typeof ( GUIText ) ) ), "enabled", (object)true );
-		yield return new WaitForSeconds( (float)3 );
-		RuntimeServices.SetProperty( ( (GUIText)( (Component)GameObject.Find( "text_level" ).transform ).GetComponent( typeof ( GUIText ) ) ), "enabled", (object)false );
-		RuntimeServices.SetProperty( ( (GUIText)( (Component)GameObject.Find( "text_level_complete" ).transform ).GetComponent( typeof ( GUIText ) ) ), "enabled", (object)false );
+		RuntimeServices.SetProperty( GameObject.Find( "text_level" ).transform.GetComponent( typeof ( GUIText ) ), "text", "Level " + levelNumber );
+		RuntimeServices.SetProperty( GameObject.Find( "text_level" ).transform.GetComponent( typeof ( GUIText ) ), "enabled", true );
+		RuntimeServices.SetProperty( GameObject.Find( "text_level_complete" ).transform.GetComponent( typeof ( GUIText ) ), "enabled", true );
+		yield return new WaitForSeconds( 3 );
+		RuntimeServices.SetProperty( GameObject.Find( "text_level" ).transform.GetComponent( typeof ( GUIText ) ), "enabled", false );
+		RuntimeServices.SetProperty( GameObject.Find( "text_level_complete" ).transform.GetComponent( typeof ( GUIText ) ), "enabled", false );
 		// levelNumber keeps counting past the wrap, so the intro text rises while the scenes
 		// repeat.
 		levelNumber = checked( levelNumber + 1 );
@@ -115,14 +115,14 @@ public GameSystem()
 		GameObject playerShip = GameObject.Find( "spaceship" );
 		// Speed is zeroed and physics is turned on so the wreck stops moving forward and falls
 		// under physics.
-		RuntimeServices.SetProperty( ( (StarFoxController)( (Component)playerShip.transform ).GetComponent( typeof ( StarFoxController ) ) ), "propulsionSpeed", (object)0 );
-		RuntimeServices.SetProperty( (Rigidbody)playerShip.gameObject.GetComponent( typeof ( Rigidbody ) ), "isKinematic", (object)false );
+		RuntimeServices.SetProperty( playerShip.transform.GetComponent( typeof ( StarFoxController ) ), "propulsionSpeed", 0 );
+		RuntimeServices.SetProperty( playerShip.gameObject.GetComponent( typeof ( Rigidbody ) ), "isKinematic", false );
 		Vector3 playerShipPos = playerShip.transform.position;
 		Quaternion playerShipRot = playerShip.transform.rotation;
 		UnityEngine.Transform theClonedExplosion1 = null;
 		// This changes the scale of the prefab itself, so every later explosion clone is also
 		// scaled by 2.
-		shipExplosion.transform.localScale = new Vector3( (float)2, (float)2, (float)2 );
+		shipExplosion.transform.localScale = new Vector3( 2, 2, 2 );
 		theClonedExplosion1 = (UnityEngine.Transform)UnityEngine.Object.Instantiate( shipExplosion, playerShipPos, playerShipRot );
 		yield return new WaitForSeconds( 0.1f );
 		// Lives drop after the short delay, so the explosion is already visible when the ship is
@@ -131,25 +131,25 @@ public GameSystem()
 		UnityEngine.Object.Destroy( playerShip );
 		if( vidas >= 1 )
 		{
-			yield return new WaitForSeconds( (float)3 );
+			yield return new WaitForSeconds( 3 );
 			UnityEngine.Transform newShip = null;
 			// The respawn keeps the height and depth of the death point but is recentred on X.
 			Vector3 spawnPoint = playerShipPos;
-			spawnPoint[ 0 ] = (float)0;
+			spawnPoint[ 0 ] = 0;
 			newShip = (UnityEngine.Transform)UnityEngine.Object.Instantiate( spaceship, spawnPoint, playerShipRot );
 			// Renamed because other scripts find the ship by the name "spaceship", and a clone
 			// would otherwise get a different name.
 			newShip.name = "spaceship";
-			RuntimeServices.SetProperty( ( (StarFoxController)( (Component)GameObject.Find( "spaceship" ).transform ).GetComponent( typeof ( StarFoxController ) ) ), "enabled", (object)true );
-			RuntimeServices.SetProperty( ( (StarFoxController)( (Component)GameObject.Find( "spaceship" ).transform ).GetComponent( typeof ( StarFoxController ) ) ), "propulsionSpeed", (object)10 );
-			RuntimeServices.SetProperty( (Rigidbody)( (Component)GameObject.Find( "spaceship" ).transform ).GetComponent( typeof ( Rigidbody ) ), "isKinematic", (object)true );
+			RuntimeServices.SetProperty( GameObject.Find( "spaceship" ).transform.GetComponent( typeof ( StarFoxController ) ), "enabled", true );
+			RuntimeServices.SetProperty( GameObject.Find( "spaceship" ).transform.GetComponent( typeof ( StarFoxController ) ), "propulsionSpeed", 10 );
+			RuntimeServices.SetProperty( GameObject.Find( "spaceship" ).transform.GetComponent( typeof ( Rigidbody ) ), "isKinematic", true );
 		}
 		else
 		{
 			// With no lives left, "Game Over" shows for 4 seconds before loading scene 0.
-			RuntimeServices.SetProperty( ( (GUIText)( (Component)GameObject.Find( "text_level" ).transform ).GetComponent( typeof ( GUIText ) ) ), "text", "Game Over" );
-			RuntimeServices.SetProperty( ( (GUIText)( (Component)GameObject.Find( "text_level" ).transform ).GetComponent( typeof ( GUIText ) ) ), "enabled", (object)true );
-			yield return new WaitForSeconds( (float)4 );
+			RuntimeServices.SetProperty( GameObject.Find( "text_level" ).transform.GetComponent( typeof ( GUIText ) ), "text", "Game Over" );
+			RuntimeServices.SetProperty( GameObject.Find( "text_level" ).transform.GetComponent( typeof ( GUIText ) ), "enabled", true );
+			yield return new WaitForSeconds( 4 );
 			UnityEngine.Application.LoadLevel( 0 );
 			// The persistent objects are destroyed so scene 0 starts a fresh GameSystem and camera
 			// dolly.

@@ -44,7 +44,7 @@ public GameSystemV2()
 
 	public virtual void OnGUI()
 	{
-		GUI.Button( new Rect( (float)10, (float)10, (float)150, (float)20 ), "Score: " + PlayerScore );
-		GUI.Button( new Rect( (float)10, (float)40, (float)150, (float)20 ), "Misseis: " + RocketCount );
+		GUI.Button( new Rect( 10, 10, 150, 20 ), "Score: " + PlayerScore );
+		GUI.Button( new Rect( 10, 40, 150, 20 ), "Misseis: " + RocketCount );
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -28,7 +27,7 @@ public class RocketCanon : UnityEngine.MonoBehaviour
 
     public virtual void OnGUI()
     {
-        GUI.Box(new Rect(10f, 40f, 100f, 25f), RuntimeServices.op_Addition("Misseis: ", RocketCount));
+        GUI.Box(new Rect(10f, 40f, 100f, 25f), "Misseis: " + RocketCount);
     }
 
     public virtual void Main()

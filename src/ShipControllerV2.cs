@@ -27,9 +27,9 @@ public ShipControllerV2()
 
 	public virtual void Update()
 	{
-		float a = Mathf.Clamp( Input.GetAxis( "Horizontal" ), (float)( -1 ), (float)1 ) * tiltAngle;
-		float b = Mathf.Clamp( Input.GetAxis( "Vertical" ), (float)( -1 ), (float)1 ) * tiltAngle;
-		float c = Mathf.Clamp( Input.GetAxis( "Horizontal" ), (float)( -1 ), (float)1 ) * tiltAngle;
+		float a = Mathf.Clamp( Input.GetAxis( "Horizontal" ), -1, 1 ) * tiltAngle;
+		float b = Mathf.Clamp( Input.GetAxis( "Vertical" ), -1, 1 ) * tiltAngle;
+		float c = Mathf.Clamp( Input.GetAxis( "Horizontal" ), -1, 1 ) * tiltAngle;
 		// Vertical input pitches the ship and horizontal input both yaws and rolls it. The roll is
 		// negated so the ship banks into the turn.
 		Quaternion target = Quaternion.Euler( b, a, c * -1 );
@@ -37,27 +37,27 @@ public ShipControllerV2()
 		// it.
 		GameObject.Find( "spaceship" ).transform.rotation = Quaternion.Slerp( GameObject.Find( "spaceship" ).transform.rotation, target, Time.deltaTime * smooth );
 		// The Y movement is negated, so pushing Vertical moves the controller down.
-		GameObject.Find( "MovementController" ).transform.Translate( ( Mathf.Clamp( Input.GetAxis( "Horizontal" ), (float)( -1 ), (float)1 ) * Time.deltaTime ) * shipSpeed, ( Mathf.Clamp( Input.GetAxis( "Vertical" ), (float)( -1 ), (float)1 ) * Time.deltaTime ) * shipSpeed * -1, (float)0 );
+		GameObject.Find( "MovementController" ).transform.Translate( ( Mathf.Clamp( Input.GetAxis( "Horizontal" ), -1, 1 ) * Time.deltaTime ) * shipSpeed, ( Mathf.Clamp( Input.GetAxis( "Vertical" ), -1, 1 ) * Time.deltaTime ) * shipSpeed * -1, 0 );
 		// These clamp raw quaternion components, not angles. The components always lie in -1 to 1,
 		// so a limit of 50 never takes effect.
-		float xClamped = Mathf.Clamp( GameObject.Find( "spaceship" ).transform.rotation.x, (float)( -50 ), (float)50 );
+		float xClamped = Mathf.Clamp( GameObject.Find( "spaceship" ).transform.rotation.x, -50, 50 );
 		Quaternion spaceShipRotation = GameObject.Find( "spaceship" ).transform.rotation;
 		spaceShipRotation.x = xClamped;
 		GameObject.Find( "spaceship" ).transform.rotation = spaceShipRotation;
-		float yClamped = Mathf.Clamp( GameObject.Find( "spaceship" ).transform.rotation.y, (float)( -50 ), (float)50 );
+		float yClamped = Mathf.Clamp( GameObject.Find( "spaceship" ).transform.rotation.y, -50, 50 );
 		Quaternion spaceShipRotationY = GameObject.Find( "spaceship" ).transform.rotation;
 		spaceShipRotationY.y = yClamped;
 		GameObject.Find( "spaceship" ).transform.rotation = spaceShipRotationY;
 		// The controller is held inside X -16 to 16 and Y -8 to 8.
-		float shipxClamped = Mathf.Clamp( GameObject.Find( "MovementController" ).transform.position.x, (float)( -16 ), (float)16 );
+		float shipxClamped = Mathf.Clamp( GameObject.Find( "MovementController" ).transform.position.x, -16, 16 );
 		Vector3 controllerPos = GameObject.Find( "MovementController" ).transform.position;
 		controllerPos.x = shipxClamped;
 		GameObject.Find( "MovementController" ).transform.position = controllerPos;
-		float shipyClamped = Mathf.Clamp( GameObject.Find( "MovementController" ).transform.position.y, (float)( -8 ), (float)8 );
+		float shipyClamped = Mathf.Clamp( GameObject.Find( "MovementController" ).transform.position.y, -8, 8 );
 		Vector3 controllerPosY = GameObject.Find( "MovementController" ).transform.position;
 		controllerPosY.y = shipyClamped;
 		GameObject.Find( "MovementController" ).transform.position = controllerPosY;
-		transform.Translate( (float)0, (float)0, ( Input.GetAxis( "Thrust" ) * Time.deltaTime ) * shipSpeed );
+		transform.Translate( 0, 0, ( Input.GetAxis( "Thrust" ) * Time.deltaTime ) * shipSpeed );
 		// The camera stays 20 units behind the ship in Z and keeps its own X and Y.
 		float movetocameraZ = GameObject.Find( "spaceship" ).transform.position.z - 20;
 		Vector3 position = GameObject.Find( "Main Camera" ).transform.position;

@@ -51,7 +51,7 @@ public StarFoxController()
 		// Sideways movement only happens while the last rounded X is inside the bounds.
 		if( !( shipPositionX < xMin ) && !( shipPositionX > xMax ) )
 		{
-			spaceship.transform.Translate( sideSpeed, (float)0, (float)0 );
+			spaceship.transform.Translate( sideSpeed, 0, 0 );
 			shipPositionX = spaceship.transform.position.x;
 			shipPositionX = Mathf.Ceil( shipPositionX );
 			// A step that lands on or past a bound is undone by moving back by the same amount.
@@ -59,7 +59,7 @@ public StarFoxController()
 			if( shipPositionX <= xMin || !( shipPositionX < xMax ) )
 			{
 				sideSpeed *= -1;
-				spaceship.transform.Translate( sideSpeed, (float)0, (float)0 );
+				spaceship.transform.Translate( sideSpeed, 0, 0 );
 				shipPositionX = spaceship.transform.position.x;
 				shipPositionX = Mathf.Ceil( shipPositionX );
 			}
@@ -69,13 +69,13 @@ public StarFoxController()
 		if( !( shipPositionY < -10 ) && !( shipPositionY > 10 ) )
 		{
 			forwardSpeed *= Time.deltaTime;
-			spaceship.transform.Translate( (float)0, forwardSpeed, (float)0 );
+			spaceship.transform.Translate( 0, forwardSpeed, 0 );
 			shipPositionY = spaceship.transform.position.y;
 			shipPositionY = Mathf.Ceil( shipPositionY );
 			if( shipPositionY <= yMin || !( shipPositionY < yMax ) )
 			{
 				forwardSpeed *= -1;
-				spaceship.transform.Translate( (float)0, forwardSpeed, (float)0 );
+				spaceship.transform.Translate( 0, forwardSpeed, 0 );
 				shipPositionY = spaceship.transform.position.y;
 				shipPositionY = Mathf.Ceil( shipPositionY );
 			}
@@ -89,8 +89,8 @@ public StarFoxController()
 		}
 		// Forward movement comes from propulsionSpeed, which GameSystem zeroes on death and sets
 		// to 10 on respawn.
-		float acceleration = ( ( (float)1 ) * Time.deltaTime ) * propulsionSpeed;
-		spaceship.transform.Translate( (float)0, (float)0, acceleration );
+		float acceleration = Time.deltaTime * propulsionSpeed;
+		spaceship.transform.Translate( 0, 0, acceleration );
 	}
 
 	public virtual void OnCollisionEnter( UnityEngine.Collision collision )

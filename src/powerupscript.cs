@@ -32,8 +32,8 @@ public class powerupscript : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		powerUp_obj.transform.Rotate( Vector3.right * Time.deltaTime * ( (float)60 ) );
-		powerUp_obj.transform.Rotate( Vector3.forward * Time.deltaTime * ( (float)30 ) );
+		powerUp_obj.transform.Rotate( Vector3.right * Time.deltaTime * 60 );
+		powerUp_obj.transform.Rotate( Vector3.forward * Time.deltaTime * 30 );
 	}
 
 	/// <summary>

@@ -21,8 +21,8 @@ public class triggerOrbitScript : MonoBehaviour
 	public virtual void OnTriggerEnter()
 	{
 		object AsteroidsController = GameObject.Find( "spaceship" ).transform.GetComponent( "AsteroidsController" );
-		RuntimeServices.SetProperty( AsteroidsController, "triggerOrbit", (object)true );
-		RuntimeServices.SetProperty( AsteroidsController, "currentPlanet", (object)loadlevel );
+		RuntimeServices.SetProperty( AsteroidsController, "triggerOrbit", true );
+		RuntimeServices.SetProperty( AsteroidsController, "currentPlanet", loadlevel );
 	}
 
 	/// <summary>
@@ -31,7 +31,7 @@ public class triggerOrbitScript : MonoBehaviour
 	public virtual void OnTriggerExit()
 	{
 		object AsteroidsController = GameObject.Find( "spaceship" ).transform.GetComponent( "AsteroidsController" );
-		RuntimeServices.SetProperty( AsteroidsController, "triggerOrbit", (object)false );
-		RuntimeServices.SetProperty( AsteroidsController, "currentPlanet", (object)0 );
+		RuntimeServices.SetProperty( AsteroidsController, "triggerOrbit", false );
+		RuntimeServices.SetProperty( AsteroidsController, "currentPlanet", 0 );
 	}
 }

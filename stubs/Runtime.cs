@@ -45,7 +45,6 @@ namespace Boo.Lang.Runtime
         public static bool UnboxBoolean(object value) => (bool)value;
         public static float UnboxSingle(object value) => Convert.ToSingle(value);
         public static bool ToBool(object value) => value is bool b ? b : value != null;
-        public static string op_Addition(string left, int right) => left + right;
     }
 }
 
