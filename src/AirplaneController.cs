@@ -37,7 +37,6 @@ public AirplaneController()
 
 	public virtual void FixedUpdate()
 	{
-		bool flg = true;
 		// The "up" button only raises velocidade while it is 4 or less, capping it at 5.
 		if( Input.GetButtonDown( "up" ) && velocidade <= 4 )
 		{
@@ -50,7 +49,7 @@ public AirplaneController()
 		bool key_pressed = Input.GetKey( "d" );
 		// Each physics step with D held adds one unit of roll torque and counts it. After release,
 		// one opposite step per frame unwinds the count.
-		if( key_pressed == flg )
+		if( key_pressed )
 		{
 			rigidbody.AddRelativeTorque( 0, 0, ( -0.5f ) * gravidade, ForceMode.Acceleration );
 			forca_Xd = checked( forca_Xd + 1 );
@@ -64,7 +63,7 @@ public AirplaneController()
 			}
 		}
 		key_pressed = Input.GetKey( "a" );
-		if( key_pressed == flg )
+		if( key_pressed )
 		{
 			rigidbody.AddRelativeTorque( 0, 0, 0.5f * gravidade, ForceMode.Acceleration );
 			forca_Xe = checked( forca_Xe + 1 );
@@ -78,7 +77,7 @@ public AirplaneController()
 			}
 		}
 		key_pressed = Input.GetKey( "w" );
-		if( key_pressed == flg )
+		if( key_pressed )
 		{
 			// Held and release steps both use Acceleration, so they cancel exactly.
 			rigidbody.AddRelativeTorque( 0.1f * gravidade, 0, 0, ForceMode.Acceleration );
@@ -93,7 +92,7 @@ public AirplaneController()
 			}
 		}
 		key_pressed = Input.GetKey( "s" );
-		if( key_pressed == flg )
+		if( key_pressed )
 		{
 			rigidbody.AddRelativeTorque( ( -0.1f ) * gravidade, 0, 0, ForceMode.Acceleration );
 			forca_Ze = checked( forca_Ze + 1 );
@@ -107,7 +106,7 @@ public AirplaneController()
 			}
 		}
 		key_pressed = Input.GetKey( "left" );
-		if( key_pressed == flg )
+		if( key_pressed )
 		{
 			rigidbody.AddRelativeTorque( 0, ( -0.1f ) * gravidade, 0, ForceMode.Acceleration );
 			forca_Ye = checked( forca_Ye + 1 );
@@ -121,7 +120,7 @@ public AirplaneController()
 			}
 		}
 		key_pressed = Input.GetKey( "right" );
-		if( key_pressed == flg )
+		if( key_pressed )
 		{
 			rigidbody.AddRelativeTorque( 0, 0.1f * gravidade, 0, ForceMode.Acceleration );
 			forca_Yd = checked( forca_Yd + 1 );
@@ -149,7 +148,6 @@ public AirplaneController()
 	/// </summary>
 	public virtual void OnCollisionEnter()
 	{
-		UnityEngine.Transform theClonedExplosion = null;
-		theClonedExplosion = (UnityEngine.Transform)UnityEngine.Object.Instantiate( explosion, transform.position, transform.rotation );
+		UnityEngine.Object.Instantiate( explosion, transform.position, transform.rotation );
 	}
 }

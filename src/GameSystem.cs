@@ -119,11 +119,10 @@ public GameSystem()
 		RuntimeServices.SetProperty( playerShip.gameObject.GetComponent( typeof ( Rigidbody ) ), "isKinematic", false );
 		Vector3 playerShipPos = playerShip.transform.position;
 		Quaternion playerShipRot = playerShip.transform.rotation;
-		UnityEngine.Transform theClonedExplosion1 = null;
 		// This changes the scale of the prefab itself, so every later explosion clone is also
 		// scaled by 2.
 		shipExplosion.transform.localScale = new Vector3( 2, 2, 2 );
-		theClonedExplosion1 = (UnityEngine.Transform)UnityEngine.Object.Instantiate( shipExplosion, playerShipPos, playerShipRot );
+		UnityEngine.Object.Instantiate( shipExplosion, playerShipPos, playerShipRot );
 		yield return new WaitForSeconds( 0.1f );
 		// Lives drop after the short delay, so the explosion is already visible when the ship is
 		// removed.

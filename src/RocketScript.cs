@@ -22,8 +22,7 @@ public class RocketScript : UnityEngine.MonoBehaviour
 
     public virtual void OnCollisionEnter()
     {
-        Transform explosionTms = null;
-        explosionTms = (Transform)(UnityEngine.Object.Instantiate(this.explosion1, this.transform.position, this.transform.rotation));
+        UnityEngine.Object.Instantiate(this.explosion1, this.transform.position, this.transform.rotation);
         // Removes this rocket itself.
         UnityEngine.Object.Destroy(this.gameObject);
     }

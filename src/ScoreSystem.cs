@@ -270,7 +270,7 @@ public class ScoreSystem : MonoBehaviour {
 			((Behaviour)GameObject.Find ("Main Camera").GetComponent("BlurEffect")).enabled = true;
 			// The pause window is redrawn every frame while paused. The camera's BlurEffect
 			// component is looked up by name each time.
-			Rect pauseWindow = GUI.Window (0, pauseWindowPos, id => PauseGUI(), "PAUSED");
+			GUI.Window (0, pauseWindowPos, id => PauseGUI(), "PAUSED");
 		}
 			
 		if (gameUnpause == true) {
@@ -429,9 +429,8 @@ public class ScoreSystem : MonoBehaviour {
 				var playerShipRot = playerObject.transform.rotation;
 				
 				//Instantiates the explosion around the position of the spaceship
-				Transform theClonedExplosion;
 				shipExplosion.transform.localScale = new Vector3(2,2,2);
-				theClonedExplosion = (Transform)Instantiate (shipExplosion, playerShipPos, playerShipRot);
+				Instantiate (shipExplosion, playerShipPos, playerShipRot);
 				// This short wait lets the explosion spawn before the player object is destroyed.
 				yield return new WaitForSeconds(0.1f);
 				

@@ -101,7 +101,6 @@ public ShipControllerV2()
 		Quaternion playerShipRot = GameObject.Find( "spaceship" ).transform.rotation;
 		// The spawn point is 8 units ahead in world Z so the shot does not start inside the ship.
 		playerShipPos[ 2 ] = playerShipPos[ 2 ] + 8;
-		UnityEngine.Transform theClonedWeapon = null;
-		theClonedWeapon = (UnityEngine.Transform)UnityEngine.Object.Instantiate( (UnityEngine.Object)weapon, playerShipPos, playerShipRot );
+		UnityEngine.Object.Instantiate( (UnityEngine.Object)weapon, playerShipPos, playerShipRot );
 	}
 }

@@ -16,30 +16,29 @@ public class SpaceShooterController : UnityEngine.MonoBehaviour
 		camSpeed = propultionSpeed;
 	}
 	public 	virtual 	void 	Update	()	{
-		var	 	isTrue	 	= 	true;
 		var 	pressed	=	UnityEngine.Input.GetButton( "Left" );
 		// Steps scale with deltaTime, so PlayerSpeed is in units per second; holding opposite keys
 		// together cancels out.
 		var 	xStep	=	-1 * UnityEngine.Time.deltaTime * ScoreSystem.PlayerSpeed;
-		if ( pressed == isTrue ) {
+		if ( pressed ) {
 			spaceship.transform.Translate( xStep, 0, 0 );
 		}
 		
 		pressed = UnityEngine.Input.GetButton( "Right" );
 		xStep = 1 * UnityEngine.Time.deltaTime * ScoreSystem.PlayerSpeed;
-		if ( pressed == isTrue ) {
+		if ( pressed ) {
 			spaceship.transform.Translate( xStep, 0, 0 );
 		}
 		
 		pressed = UnityEngine.Input.GetButton( "Forward" );
 		var 	zStep	=	1 * UnityEngine.Time.deltaTime * ScoreSystem.PlayerSpeed;
-		if ( pressed == isTrue ) {
+		if ( pressed ) {
 			spaceship.transform.Translate( 0, 0, zStep );
 		}
 		
 		pressed = UnityEngine.Input.GetButton( "Backward" );
 		zStep = -1 * UnityEngine.Time.deltaTime * ScoreSystem.PlayerSpeed;
-		if ( pressed == isTrue ) {
+		if ( pressed ) {
 			spaceship.transform.Translate( 0, 0, zStep );
 		}
 		
@@ -68,7 +67,7 @@ public class SpaceShooterController : UnityEngine.MonoBehaviour
 	public 	virtual 	void 	FireRocket	()	{
 		var 	firePosition	=	spaceship.transform.position;
 		firePosition[2] += 8;
-		var 	rocketClone	=	 UnityEngine.Object.Instantiate( ScoreSystem.PlayerWeapon, firePosition, spaceship.transform.rotation );
+		UnityEngine.Object.Instantiate( ScoreSystem.PlayerWeapon, firePosition, spaceship.transform.rotation );
 	}
 	public virtual void Main(){}
 }

@@ -100,7 +100,6 @@ public StarFoxController()
 
 	public virtual void FireRocket()
 	{
-		UnityEngine.Transform theClonedRocket = null;
-		theClonedRocket = (UnityEngine.Transform)UnityEngine.Object.Instantiate( rocket, spaceship.transform.position, spaceship.transform.rotation );
+		UnityEngine.Object.Instantiate( rocket, spaceship.transform.position, spaceship.transform.rotation );
 	}
 }

@@ -18,11 +18,10 @@ public class ai_02 : UnityEngine.MonoBehaviour
 		var 	speed2	=	 UnityScript.Lang.UnityRuntimeServices.GetProperty( go2.transform.GetComponent( typeof( StarFoxController ) ), "speed" );
 		var 	p	=	ship.transform.position;
 		p[2] -= 4;
-		var 	rocketClone	=	 UnityEngine.Object.Instantiate( rocket2, p, ship.transform.rotation );
+		UnityEngine.Object.Instantiate( rocket2, p, ship.transform.rotation );
 		fireStatus = true;
 	}
 	public 	virtual 	void 	EnemyAI	()	{
-		var 	isTrue	 	= 	true;
 		var 	trigger	=	transform.Find( "EnemyTrigger" );
 		var 	triggered	=	 UnityScript.Lang.UnityRuntimeServices.GetProperty( trigger.transform.GetComponent( typeof( EnemyTriggerScript ) ), "aiTrigger" );
 		// Movement and firing wait until the child EnemyTrigger reports aiTrigger true.
@@ -58,7 +57,7 @@ public class ai_02 : UnityEngine.MonoBehaviour
 			var 	playerShip	=	 UnityEngine.Mathf.Ceil( Boo.Lang.Runtime.RuntimeServices.UnboxSingle( shipPosition2 ) );
 			var 	enemyShip	=	 UnityEngine.Mathf.Ceil( shipPosition );
 			if ( playerShip == enemyShip ) {
-				if ( fireStatus == isTrue ) StartCoroutine_Auto(	EnemyFire() );
+				if ( fireStatus ) StartCoroutine_Auto(	EnemyFire() );
 					// Cleared on every match and set back only by EnemyFire, so at most one shot
 					// is pending.
 					fireStatus = false;

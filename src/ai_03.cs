@@ -13,7 +13,6 @@ public class ai_03 : UnityEngine.MonoBehaviour
 	public 	virtual 	void 	Start	()	{ }
 		
 	public 	virtual 	void 	Update	()	{
-		var 	isTrue	 	= 	true;
 		var 	trigger	=	transform.Find( "EnemyTrigger" );
 		var 	triggered	=	 UnityScript.Lang.UnityRuntimeServices.GetProperty( trigger.transform.GetComponent( typeof( EnemyTriggerScript ) ), "aiTrigger" );
 		if ( System.Object.Equals( triggered, true ) ) {
@@ -28,7 +27,7 @@ public class ai_03 : UnityEngine.MonoBehaviour
 			var 	enemyShipPosition	=	ship.transform.position.x * -1;
 			enemyShipPosition = UnityEngine.Mathf.Ceil( enemyShipPosition );
 			if ( playerShipPosition == enemyShipPosition ) {
-				if ( fireStatus == isTrue ) StartCoroutine_Auto(	EnemyFire() );
+				if ( fireStatus ) StartCoroutine_Auto(	EnemyFire() );
 					fireStatus = false;
 			}
 			
@@ -58,7 +57,7 @@ public class ai_03 : UnityEngine.MonoBehaviour
 		yield return new UnityEngine.WaitForSeconds( weaponDelay );
 		var 	p	=	ship.transform.position;
 		p[2] -= 4;
-		var 	rocketClone	=	 UnityEngine.Object.Instantiate( rocket2, p, ship.transform.rotation );
+		UnityEngine.Object.Instantiate( rocket2, p, ship.transform.rotation );
 		fireStatus = true;
 	}
 	public 	virtual 	void 	Main	()	{ }

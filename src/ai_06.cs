@@ -10,7 +10,6 @@ public class ai_06 : UnityEngine.MonoBehaviour
 	public 	virtual 	void 	Start	()	{ }
 		
 	public 	virtual 	void 	Update	()	{
-		var 	isTrue	 	= 	true;
 		var 	trigger	=	transform.Find( "EnemyTrigger" );
 		var 	triggered	=	 UnityScript.Lang.UnityRuntimeServices.GetProperty( trigger.transform.GetComponent( typeof( EnemyTriggerScript ) ), "aiTrigger" );
 		if ( System.Object.Equals( triggered, true ) ) {
@@ -18,7 +17,7 @@ public class ai_06 : UnityEngine.MonoBehaviour
 			ship.transform.Translate( 0, 0, zStep );
 			// Fires as soon as triggered, then every weaponDelay seconds while the trigger stays
 			// on.
-			if ( fireStatus == isTrue ) StartCoroutine_Auto(	EnemyFire() );
+			if ( fireStatus ) StartCoroutine_Auto(	EnemyFire() );
 				fireStatus = false;
 		}
 		
@@ -30,7 +29,7 @@ public class ai_06 : UnityEngine.MonoBehaviour
 	public 	virtual 	System.Collections.IEnumerator 	EnemyFire	()	{
 		var 	pos	=	ship.transform.position;
 		pos[2] -= lazerDistance;
-		var 	lazerClone	=	 UnityEngine.Object.Instantiate( weapon, pos, ship.transform.rotation );
+		UnityEngine.Object.Instantiate( weapon, pos, ship.transform.rotation );
 		yield return new UnityEngine.WaitForSeconds( weaponDelay );
 		fireStatus = true;
 	}

@@ -13,14 +13,13 @@ public class ai_07 : UnityEngine.MonoBehaviour
 	public 	virtual 	void 	Start	()	{ }
 		
 	public 	virtual 	void 	Update	()	{
-		var 	isTrue	 	= 	true;
 		var 	trigger	=	transform.Find( "EnemyTrigger" );
 		aiTrigger = Boo.Lang.Runtime.RuntimeServices.UnboxBoolean( UnityScript.Lang.UnityRuntimeServices.GetProperty( trigger.transform.GetComponent( typeof( EnemyTriggerScript ) ), "aiTrigger" ) );
 		// The turret acts only while its own trigger is on and the EnemyTriggerOff object found by
 		// name is off.
 		aiTriggerOff = Boo.Lang.Runtime.RuntimeServices.UnboxBoolean( UnityScript.Lang.UnityRuntimeServices.GetProperty( UnityEngine.GameObject.Find( "EnemyTriggerOff" ).transform.GetComponent( typeof( EnemyTriggerOffScript ) ), "aiTriggerOff" ) );
-		if ( aiTrigger == isTrue && !aiTriggerOff ) {
-			if ( fireStatus == isTrue ) StartCoroutine_Auto(	EnemyFire() );
+		if ( aiTrigger && !aiTriggerOff ) {
+			if ( fireStatus ) StartCoroutine_Auto(	EnemyFire() );
 				fireStatus = false;
 		}
 		
@@ -29,8 +28,7 @@ public class ai_07 : UnityEngine.MonoBehaviour
 	/// Runs after every Update this frame, so it aims at where the player ship ended up.
 	/// </summary>
 	public 	virtual 	void 	LateUpdate	()	{
-		var 	isTrue	 	= 	true;
-		if ( aiTrigger == isTrue && !aiTriggerOff ) {
+		if ( aiTrigger && !aiTriggerOff ) {
 			target = UnityEngine.GameObject.Find( "spaceship" ).transform;
 			if ( target ) {
 				var 	lookRotation	=	 UnityEngine.Quaternion.LookRotation( target.position - transform.position );
@@ -45,7 +43,7 @@ public class ai_07 : UnityEngine.MonoBehaviour
 	public virtual System.Collections.IEnumerator 	EnemyFire	()	{
 		// Spawns at canonGizmo with the turret's rotation, then waits weaponDelay before allowing
 		// the next shot.
-		var 	lazerClone	=	 UnityEngine.Object.Instantiate( weapon, canonGizmo.transform.position, turret.transform.rotation );
+		UnityEngine.Object.Instantiate( weapon, canonGizmo.transform.position, turret.transform.rotation );
 		yield return new UnityEngine.WaitForSeconds( weaponDelay );
 		fireStatus = true;
 	}

@@ -118,7 +118,7 @@ public class ai_08 : UnityEngine.MonoBehaviour
 	}
 	public 	virtual 	System.Collections.IEnumerator 	EnemyFire	()	{
 		UnityEngine.MonoBehaviour.print( "firing" );
-		var 	lazerClone	=	 UnityEngine.Object.Instantiate( weapon, weaponGizmo.transform.position, weaponGizmo.transform.rotation );
+		UnityEngine.Object.Instantiate( weapon, weaponGizmo.transform.position, weaponGizmo.transform.rotation );
 		// The shot comes first and the wait after, so fireStatus reopens weaponDelay seconds after
 		// each shot.
 		yield return new UnityEngine.WaitForSeconds( weaponDelay );
