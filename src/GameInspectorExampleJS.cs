@@ -7,7 +7,6 @@ using Boo.Lang.Runtime;
 [Serializable]
 public class GameInspectorExampleJS : UnityEngine.MonoBehaviour
 {
-    public GameInspectorExampleJS() { }
 
     public virtual void Main()
     {

@@ -13,7 +13,6 @@ public class MultipleCameraSwitcher : UnityEngine.MonoBehaviour
     public UnityEngine.Camera camera3;
     public UnityEngine.Camera camera4;
     public int startCamera = 1;
-    public MultipleCameraSwitcher() { startCamera = 1; }
 
     public virtual void Start()
     {

@@ -6,7 +6,6 @@ public class RocketCanon : UnityEngine.MonoBehaviour
 {
     public Rigidbody rocket;
     public int RocketCount = 9;
-    public RocketCanon() { RocketCount = 9; }
 
     public virtual void FireRocket()
     {

@@ -6,7 +6,6 @@ using UnityEngine;
 public class RocketScript : UnityEngine.MonoBehaviour
 {
     public Transform explosion1;
-    public RocketScript() { }
 
     public virtual void Start()
     {

@@ -464,8 +464,8 @@ public class ScoreSystem : MonoBehaviour {
 					
 					// Each pass overwrites typeName, so only the last slot (index 9, the lowest
 					// entry) decides whether name entry is shown.
-					for (int variable = 0; variable < 10; variable++) {
-						if (PlayerPrefs.GetInt(variable + "HScore") < PlayerScore) typeName = true;
+					for (int slot = 0; slot < 10; slot++) {
+						if (PlayerPrefs.GetInt(slot + "HScore") < PlayerScore) typeName = true;
 						else typeName = false;
 					}
 					

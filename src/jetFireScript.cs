@@ -9,7 +9,6 @@ public class jetFireScript : UnityEngine.MonoBehaviour
     /// Shared by every instance. It is boxed, so comparison and arithmetic are resolved at runtime.
     /// </summary>
     public static object velocidade;
-    public jetFireScript() { }
 
     public virtual void FixedUpdate()
     {

@@ -13,13 +13,13 @@ public class loadLevel_02 : MonoBehaviour
 
 	public virtual void OnTriggerEnter( UnityEngine.Collider collider )
 	{
-		GameObject ColisionDetecrObj = GameObject.Find( "ColisionDetectObj" );
+		GameObject colisionDetectObj = GameObject.Find( "ColisionDetectObj" );
 		// Only that object's MeshCollider counts, so any other collider passing through the
 		// trigger is ignored.
-		if( RuntimeServices.EqualityOperator( collider, ColisionDetecrObj.GetComponent( typeof ( MeshCollider ) ) ) )
+		if( RuntimeServices.EqualityOperator( collider, colisionDetectObj.GetComponent( typeof ( MeshCollider ) ) ) )
 		{
-			GameObject GameSystem = GameObject.Find( "GameSystem" );
-			UnityRuntimeServices.Invoke( GameSystem.transform.GetComponent( typeof ( ScoreSystem ) ), "EndLevel", new object[0], typeof ( MonoBehaviour ) );
+			GameObject gameSystem = GameObject.Find( "GameSystem" );
+			UnityRuntimeServices.Invoke( gameSystem.transform.GetComponent( typeof ( ScoreSystem ) ), "EndLevel", new object[0], typeof ( MonoBehaviour ) );
 		}
 	}
 }

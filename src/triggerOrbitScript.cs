@@ -20,9 +20,9 @@ public class triggerOrbitScript : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerEnter()
 	{
-		object AsteroidsController = GameObject.Find( "spaceship" ).transform.GetComponent( "AsteroidsController" );
-		RuntimeServices.SetProperty( AsteroidsController, "triggerOrbit", true );
-		RuntimeServices.SetProperty( AsteroidsController, "currentPlanet", loadlevel );
+		object asteroidsController = GameObject.Find( "spaceship" ).transform.GetComponent( "AsteroidsController" );
+		RuntimeServices.SetProperty( asteroidsController, "triggerOrbit", true );
+		RuntimeServices.SetProperty( asteroidsController, "currentPlanet", loadlevel );
 	}
 
 	/// <summary>
@@ -30,8 +30,8 @@ public class triggerOrbitScript : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerExit()
 	{
-		object AsteroidsController = GameObject.Find( "spaceship" ).transform.GetComponent( "AsteroidsController" );
-		RuntimeServices.SetProperty( AsteroidsController, "triggerOrbit", false );
-		RuntimeServices.SetProperty( AsteroidsController, "currentPlanet", 0 );
+		object asteroidsController = GameObject.Find( "spaceship" ).transform.GetComponent( "AsteroidsController" );
+		RuntimeServices.SetProperty( asteroidsController, "triggerOrbit", false );
+		RuntimeServices.SetProperty( asteroidsController, "currentPlanet", 0 );
 	}
 }
