@@ -27,12 +27,12 @@ public ShipControllerV2()
 
 	public virtual void Update()
 	{
-		float a = Mathf.Clamp( Input.GetAxis( "Horizontal" ), -1, 1 ) * tiltAngle;
-		float b = Mathf.Clamp( Input.GetAxis( "Vertical" ), -1, 1 ) * tiltAngle;
-		float c = Mathf.Clamp( Input.GetAxis( "Horizontal" ), -1, 1 ) * tiltAngle;
+		float yaw = Mathf.Clamp( Input.GetAxis( "Horizontal" ), -1, 1 ) * tiltAngle;
+		float pitch = Mathf.Clamp( Input.GetAxis( "Vertical" ), -1, 1 ) * tiltAngle;
+		float roll = Mathf.Clamp( Input.GetAxis( "Horizontal" ), -1, 1 ) * tiltAngle;
 		// Vertical input pitches the ship and horizontal input both yaws and rolls it. The roll is
 		// negated so the ship banks into the turn.
-		Quaternion target = Quaternion.Euler( b, a, c * -1 );
+		Quaternion target = Quaternion.Euler( pitch, yaw, roll * -1 );
 		// Slerping by deltaTime times smooth eases toward the target tilt instead of snapping to
 		// it.
 		GameObject.Find( "spaceship" ).transform.rotation = Quaternion.Slerp( GameObject.Find( "spaceship" ).transform.rotation, target, Time.deltaTime * smooth );

@@ -14,9 +14,9 @@ public class jetFireScript : UnityEngine.MonoBehaviour
     {
         // The airplane's speed, which "up" and "down" change.
         velocidade = AirplaneController.velocidade;
-        GameObject bf = GameObject.Find("InnerCore");
-        GameObject bf2 = GameObject.Find("OuterCore");
-        GameObject bf3 = GameObject.Find("smoke");
+        GameObject innerCore = GameObject.Find("InnerCore");
+        GameObject outerCore = GameObject.Find("OuterCore");
+        GameObject smoke = GameObject.Find("smoke");
 
         // Zero speed leaves the emitters as they were.
         if (RuntimeServices.EqualityOperator(velocidade, 0))
@@ -24,11 +24,11 @@ public class jetFireScript : UnityEngine.MonoBehaviour
 
         // The cores get speed squared and the smoke gets twice the speed. For example, speed 5
         // gives 25 and 10.
-        RuntimeServices.SetProperty(bf.transform.GetComponent(typeof(ParticleEmitter)), "maxEmission",
+        RuntimeServices.SetProperty(innerCore.transform.GetComponent(typeof(ParticleEmitter)), "maxEmission",
             RuntimeServices.InvokeBinaryOperator("op_Multiply", velocidade, velocidade));
-        RuntimeServices.SetProperty(bf2.transform.GetComponent(typeof(ParticleEmitter)), "maxEmission",
+        RuntimeServices.SetProperty(outerCore.transform.GetComponent(typeof(ParticleEmitter)), "maxEmission",
             RuntimeServices.InvokeBinaryOperator("op_Multiply", velocidade, velocidade));
-        RuntimeServices.SetProperty(bf3.transform.GetComponent(typeof(ParticleEmitter)), "maxEmission",
+        RuntimeServices.SetProperty(smoke.transform.GetComponent(typeof(ParticleEmitter)), "maxEmission",
             RuntimeServices.InvokeBinaryOperator("op_Multiply", velocidade, 2));
     }
 
