@@ -54,7 +54,7 @@ namespace UnityEngine
         public static void Hold(params string[] names)
         {
             Input.held = new HashSet<string>(names);
-            Input.up = new HashSet<string>(Input.before.Except(names));
+            Input.up.UnionWith(Input.before.Except(names));
             Input.before.IntersectWith(names);
         }
         public static void Axis(string name, float value) => Input.axes[name] = value;

@@ -162,6 +162,7 @@ public class ScoreSystemTests : Game
         Engine.Type("Ace");
         Run(1);
         Run(2, "return");
+        Engine.Hold();
         Run(2);
         Assert.Equal((700, "Ace"), (PlayerPrefs.GetInt("0HScore"), PlayerPrefs.GetString("0HScoreName")));
         Assert.Contains("01 - Ace: 700", Texts);
